@@ -48,7 +48,7 @@ namespace Installer
                         string[] files = System.IO.Directory.GetFiles(sourceDir + "DemoData");
                         foreach (string file in files)
                         {
-                            string targetPath = targetDir + "DemoData" + file.Substring(file.LastIndexOf(@"\"));
+                            string targetPath = targetDir + "DemoData" + file.Substring(file.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 
                             if (System.IO.File.Exists(targetPath))
                                 System.IO.File.Delete(targetPath);
@@ -59,26 +59,26 @@ namespace Installer
 
                     if (System.IO.Directory.Exists(sourceDir + "Help"))
                     {
-                        targetDir = targetDir + "Help";
-                        sourceDir = sourceDir + "Help";
+                        string helpTargetDir = targetDir + "Help";
+                        string helpSourceDir = sourceDir + "Help";
 
-                        string[] directories = System.IO.Directory.GetDirectories(sourceDir);
+                        string[] directories = System.IO.Directory.GetDirectories(helpSourceDir);
                         foreach (string dir in directories)
                         {
                             //S1: create sub directories
-                            System.IO.Directory.CreateDirectory(targetDir + dir.Substring(dir.LastIndexOf(@"\")));
+                            System.IO.Directory.CreateDirectory(helpTargetDir + dir.Substring(dir.LastIndexOf(System.IO.Path.DirectorySeparatorChar)));
 
-                            string sourcePath = sourceDir + dir.Substring(dir.LastIndexOf(@"\"));
+                            string sourcePath = helpSourceDir + dir.Substring(dir.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 
                             string[] files = System.IO.Directory.GetFiles(sourcePath);
 
                             //S2: copy files first
-                            CopyFiles(targetDir + dir.Substring(dir.LastIndexOf(@"\")), files);
+                            CopyFiles(helpTargetDir + dir.Substring(dir.LastIndexOf(System.IO.Path.DirectorySeparatorChar)), files);
 
                             //S3:copy directories
                             directories = System.IO.Directory.GetDirectories(sourcePath);
                             if (directories.Length != 0)
-                                CopyDirectory(targetDir + dir.Substring(dir.LastIndexOf(@"\")), sourceDir + dir.Substring(dir.LastIndexOf(@"\")), ref directories, dir);
+                                CopyDirectory(helpTargetDir + dir.Substring(dir.LastIndexOf(System.IO.Path.DirectorySeparatorChar)), helpSourceDir + dir.Substring(dir.LastIndexOf(System.IO.Path.DirectorySeparatorChar)), ref directories, dir);
                         }
                     }
 
@@ -91,19 +91,19 @@ namespace Installer
                         foreach (string dir in directories)
                         {
                             //S1: create sub directories
-                            System.IO.Directory.CreateDirectory(targetDir + dir.Substring(dir.LastIndexOf(@"\")));
+                            System.IO.Directory.CreateDirectory(targetDir + dir.Substring(dir.LastIndexOf(System.IO.Path.DirectorySeparatorChar)));
 
-                            string sourcePath = sourceDir + dir.Substring(dir.LastIndexOf(@"\"));
+                            string sourcePath = sourceDir + dir.Substring(dir.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 
                             string[] files = System.IO.Directory.GetFiles(sourcePath);
 
                             //S2: copy files first
-                            CopyFiles(targetDir + dir.Substring(dir.LastIndexOf(@"\")), files);
+                            CopyFiles(targetDir + dir.Substring(dir.LastIndexOf(System.IO.Path.DirectorySeparatorChar)), files);
 
                             //S3:copy directories
                             directories = System.IO.Directory.GetDirectories(sourcePath);
                             if (directories.Length != 0)
-                                CopyDirectory(targetDir + dir.Substring(dir.LastIndexOf(@"\")), sourceDir + dir.Substring(dir.LastIndexOf(@"\")), ref directories, dir);
+                                CopyDirectory(targetDir + dir.Substring(dir.LastIndexOf(System.IO.Path.DirectorySeparatorChar)), sourceDir + dir.Substring(dir.LastIndexOf(System.IO.Path.DirectorySeparatorChar)), ref directories, dir);
                         }
                     }
                 }
@@ -117,14 +117,14 @@ namespace Installer
         {
             foreach (string subDir in dir)
             {
-                string targetPath = TargetPath + subDir.Substring(subDir.LastIndexOf(@"\"));
+                string targetPath = TargetPath + subDir.Substring(subDir.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 
                 if (System.IO.Directory.Exists(subDir))
                 {
                     //S1: create sub directories
                     System.IO.Directory.CreateDirectory(targetPath);
 
-                    string sourcePath = SourcePath + subDir.Substring(subDir.LastIndexOf(@"\"));
+                    string sourcePath = SourcePath + subDir.Substring(subDir.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 
                     string[] files = System.IO.Directory.GetFiles(sourcePath);
 
@@ -134,7 +134,7 @@ namespace Installer
                     //S3:copy directories
                     dir = System.IO.Directory.GetDirectories(sourcePath);
                     if (dir.Length != 0)
-                        CopyDirectory(TargetPath + subDir.Substring(subDir.LastIndexOf(@"\")), SourcePath + subDir.Substring(subDir.LastIndexOf(@"\")), ref dir, MainDir);
+                        CopyDirectory(TargetPath + subDir.Substring(subDir.LastIndexOf(System.IO.Path.DirectorySeparatorChar)), SourcePath + subDir.Substring(subDir.LastIndexOf(System.IO.Path.DirectorySeparatorChar)), ref dir, MainDir);
                 }
             }
         }
@@ -143,7 +143,7 @@ namespace Installer
         {
             for (int i = 0; i < FileList.Length; i++)
             {
-                string targetPath = Targetpath + FileList[i].Substring(FileList[i].LastIndexOf(@"\"));
+                string targetPath = Targetpath + FileList[i].Substring(FileList[i].LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 
                 if (System.IO.File.Exists(targetPath))
                     System.IO.File.Delete(targetPath);
