@@ -61,6 +61,8 @@ namespace Installer
                     {
                         string helpTargetDir = targetDir + "Help";
                         string helpSourceDir = sourceDir + "Help";
+                        System.IO.Directory.CreateDirectory(helpTargetDir);
+                        CopyFiles(helpTargetDir, System.IO.Directory.GetFiles(helpSourceDir));
 
                         string[] directories = System.IO.Directory.GetDirectories(helpSourceDir);
                         foreach (string dir in directories)
@@ -86,6 +88,8 @@ namespace Installer
                     {
                         targetDir = targetDir + "NetHelp";
                         sourceDir = sourceDir + "NetHelp";
+                        System.IO.Directory.CreateDirectory(targetDir);
+                        CopyFiles(targetDir, System.IO.Directory.GetFiles(sourceDir));
 
                         string[] directories = System.IO.Directory.GetDirectories(sourceDir);
                         foreach (string dir in directories)

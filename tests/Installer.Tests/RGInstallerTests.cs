@@ -37,7 +37,7 @@ namespace Installer.Tests
         [Xunit.Fact]
         public void InstallCopiesTheMediaIntoTheInstalledFolder()
         {
-            string[] files = { "RetailGraph.bak", "db.sys", "DemoData/Sales.csv", "Help/Guide/Images/logo.gif", "NetHelp/Web/default.htm" };
+            string[] files = { "RetailGraph.bak", "db.sys", "DemoData/Sales.csv", "Help/index.htm", "Help/Guide/Images/logo.gif", "NetHelp/toc.xml", "NetHelp/Web/default.htm" };
             foreach (string file in files)
                 Write(media, file, "media " + file);
             Write(installed, "RetailGraph.bak", "older");
